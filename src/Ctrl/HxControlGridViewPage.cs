@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using HxLicense.Lib;
+using HxEasyLicense.Lib;
 
 namespace HxCommonLib.Ctrl
 {
@@ -234,9 +234,9 @@ namespace HxCommonLib.Ctrl
                 {
                     for (int i = 0; i < dgv.Rows.Count; i++)
                     {
-                        // Odd row numbers counting from 1 (indexes 0, 2, ...) get SkyBlue and even
-                        // ones Beige, matching the defaults of the overload below.
-                        if ((i + 1) % 2 == 0)
+                        // Even indexes (0, 2, ...) get Beige and odd ones SkyBlue, matching the
+                        // defaults of the overload below.
+                        if (i % 2 == 0)
                         {
                             dgv.Rows[i].DefaultCellStyle.BackColor = Color.Beige;
                         }

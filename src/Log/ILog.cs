@@ -1,0 +1,7 @@
+namespace HxCommonLib.Log
+{
+    public interface ILog
+    {
+        void Print(string strMsg);
+    }
+}

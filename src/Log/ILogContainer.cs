@@ -1,0 +1,7 @@
+namespace HxCommonLib.Log
+{
+    public interface ILogContainer
+    {
+        void ShowLog(string log);
+    }
+}

@@ -1,0 +1,7 @@
+namespace HxCommonLib.Log
+{
+    public interface ILogFactory
+    {
+        ILog GetLog(string name, ILogContainer logContainer = null);
+    }
+}

@@ -1,0 +1,9 @@
+using HxCommonLib.Log;
+
+namespace HxCommonLib
+{
+    public static class PubConstant
+    {
+        public static readonly LogHelper Logger = LogHelper.GetLogHelper();
+    }
+}
