@@ -75,21 +75,30 @@ namespace HxCommonLib.Log
 
         public void WriteLog(string strMsg)
         {
-            string strFolderPath = StrStartupPath + "\\Logs";
-            if (!Directory.Exists(strFolderPath))
-                Directory.CreateDirectory(strFolderPath); 
-            
-            using (StreamWriter FileWriter = new StreamWriter(FileNameLog, true))
+            // The same lock as Print, so two WriteLog calls never open the daily file at once.
+            LogWriteLock.EnterWriteLock();
+            try
             {
-                try
+                string strFolderPath = StrStartupPath + "\\Logs";
+                if (!Directory.Exists(strFolderPath))
+                    Directory.CreateDirectory(strFolderPath); 
+            
+                using (StreamWriter FileWriter = new StreamWriter(FileNameLog, true))
                 {
-                    FileWriter.WriteLine("[" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + "] " + DebugInfo + strMsg + ".");
-                }
-                finally
-                {
-                    FileWriter.Close();
-                }
+                    try
+                    {
+                        FileWriter.WriteLine("[" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + "] " + DebugInfo + strMsg + ".");
+                    }
+                    finally
+                    {
+                        FileWriter.Close();
+                    }
                 
+                }
+            }
+            finally
+            {
+                LogWriteLock.ExitWriteLock();
             }
         }
 

@@ -32,6 +32,11 @@ namespace HxCommonLib.Tests
             Assert.Matches(@"^\[\d{4}-\d\d-\d\d \d\d:\d\d:\d\d\.\d{3}\] \[PrintAndWriteLogAppendToDailyFiles:" + line + @"\]打印\.$", LastLine(helper.FileName));
             helper.WriteLog("写入"); line = Line();
             Assert.EndsWith("] [PrintAndWriteLogAppendToDailyFiles:" + line + "]写入.", LastLine(helper.FileNameLog));
+
+            // Lines written from several threads at once must all reach the file.
+            string tag = Guid.NewGuid().ToString();
+            System.Threading.Tasks.Parallel.For(0, 50, i => helper.WriteLog(tag));
+            Assert.Equal(50, File.ReadAllLines(helper.FileNameLog).Count(l => l.EndsWith(tag + ".")));
         }
 
         [Fact]
