@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
+using System.Threading.Tasks;
 using HxCommonLib.Log;
 using Xunit;
 
@@ -35,7 +36,7 @@ namespace HxCommonLib.Tests
 
             // Lines written from several threads at once must all reach the file.
             string tag = Guid.NewGuid().ToString();
-            System.Threading.Tasks.Parallel.For(0, 50, i => helper.WriteLog(tag));
+            Parallel.For(0, 50, i => helper.WriteLog(tag));
             Assert.Equal(50, File.ReadAllLines(helper.FileNameLog).Count(l => l.EndsWith(tag + ".")));
         }
 
