@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Data.OleDb;
-using HxEasyLicense.Lib;
 
 namespace HxCommonLib.Ctrl
 {
