@@ -77,7 +77,6 @@ namespace HxCommonLib.Ctrl
             {
                 if (PageSize == 0) return 0;
 
-                nCount = RecordCount / PageSize;
                 if (RecordCount % PageSize == 0)
                 {
                     nCount = RecordCount / PageSize;
