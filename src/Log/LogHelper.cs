@@ -68,7 +68,7 @@ namespace HxCommonLib.Log
                 // Frame 0 is this getter, frame 1 is Print or WriteLog, and frame 2 is their
                 // caller. Reading DebugInfo from any other call depth reports the wrong method and
                 // line.
-                StackFrame osf = oSt.GetFrame(2);        //0：GetDebugInfo方法，1：Print函数方法，2：调用Print的函数
+                StackFrame osf = oSt.GetFrame(2);        //0：DebugInfo属性，1：Print函数方法，2：调用Print的函数
                 return ("[" + osf.GetMethod().Name + ":" + osf.GetFileLineNumber() + "]");
             }
         }
